@@ -9,7 +9,7 @@ public class CallAds : MonoBehaviour {
     /// instance.
     /// </summary>
     public void Start() =>
-        AdMobAndroid.createBanner("YOUR_ADMOB_AD_UNIT_ID", AdMobAndroidAd.phone320x50, AdMobAdPlacement.BottomCenter);
+        AdMobAndroid.createBanner("YOUR_ADMOB_AD_UNIT_ID", AdMobAndroidAd.phone_320x50, AdMobAdPlacement.BottomCenter);
 
     public void Update() {}
 }
