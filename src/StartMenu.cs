@@ -83,8 +83,13 @@ public class StartMenu : MonoBehaviour {
 		thirdmessage=false;
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// If no sensitivity is saved, the mid value is used; any value matching neither high nor
-		// mid is shown as "Low".
+		// mid is shown as "Low". A 0 is left by a pause that the app closed in, and the value
+		// chosen before that pause is saved again.
 		sens=PlayerPrefs.GetInt("Sensitivity",mids);
+		if(sens==0){
+		sens=PlayerPrefs.GetInt("PausedSensitivity",mids);
+		PlayerPrefs.SetInt("Sensitivity",sens);
+		}
 		if(sens==highs)
 		sensInd="High";
 		else if(sens==mids)
@@ -442,11 +447,12 @@ public class StartMenu : MonoBehaviour {
 		}
 		
 		if(paused==false && gameStart==true && gover!=1){	gover=PlayerPrefs.GetInt("GameOver");
-			// Pausing saves a sensitivity of 0, and resuming or HOME writes back the chosen value;
-			// sens must stay valid for that.
+			// Pausing saves a sensitivity of 0 and keeps the chosen value as PausedSensitivity for
+			// the next launch; resuming or HOME writes back the chosen value, so sens must stay valid.
 			if(GUI.Button(new Rect(Screen.width-100,0,100,100),pButton,ms2) || Input.GetKey(KeyCode.Escape)){
 			paused=true;
 			PlayerPrefs.SetInt("Sensitivity",0);
+			PlayerPrefs.SetInt("PausedSensitivity",sens);
 			Time.timeScale=0;
 		}
 		}

@@ -55,11 +55,12 @@ public class JobTests {
 		Assert.Equal(0, PlayerPrefs.GetInt("Retry", 1));
 		Assert.False(Drew("Smart Spin"));
 
-		// A sensitivity left at 0 by a pause shows as Low.
-		PlayerPrefs.SetInt("Sensitivity", 0);
+		// A pause left open when the app is closed: the next launch gets back the chosen sensitivity.
+		Click(750, 50);
+		Assert.Equal(0, PlayerPrefs.GetInt("Sensitivity"));
 		Host.Build();
 		Host.Frame();
-		Assert.Equal("Low", Menu.sensInd);
+		Assert.Equal(("High", 30), (Menu.sensInd, PlayerPrefs.GetInt("Sensitivity")));
 	}
 
 	[Fact]
