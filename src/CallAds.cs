@@ -2,8 +2,6 @@ using UnityEngine;
 
 [System.Serializable]
 public class CallAds : MonoBehaviour {
-    public CallAds() {}
-
     /// <summary>
     /// Unity calls Start once before the first frame, so one banner is created per component
     /// instance.
