@@ -13,8 +13,7 @@ public class test : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 		// The step is per frame, not scaled by deltaTime, so the speed depends on frame rate.
-		var yPos=transform.position.y+speed;
-		var newPosition=transform.position;newPosition.y=yPos;//only y position should change
+		var newPosition=transform.position;newPosition.y+=speed;//only y position should change
 		transform.position=newPosition;
 		// The check happens after moving, so the object can overshoot ±10 by up to one step before
 		// turning back.
