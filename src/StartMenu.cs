@@ -260,9 +260,8 @@ public class StartMenu : MonoBehaviour {
 		
 	// IAP
 		if(iapshow==true){
-			int c = PlayerPrefs.GetInt("TCreds",0);
 			tpoints=PlayerPrefs.GetInt("TPoints",0);
-			GUI.Label(new Rect(Screen.width/2,-10,100,100),"My Creds: "+c+"  |  My Points: "+tpoints,ms3);
+			GUI.Label(new Rect(Screen.width/2,-10,100,100),"My Creds: "+PlayerPrefs.GetInt("TCreds",0)+"  |  My Points: "+tpoints,ms3);
 		// Converts 100 points into 1 credit per press; fewer than 100 points does nothing.
 		if(GUI.Button(new Rect(Screen.width/2-125,Screen.height/2-125,250,250),"",bwc)){
 				tpoints=PlayerPrefs.GetInt("TPoints",0);
