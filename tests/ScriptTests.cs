@@ -7,11 +7,11 @@ using Xunit;
 // Each test drives the scene that the example host builds, frame by frame as the engine does. The
 // stand-ins' state is static, as Unity's is, so each test starts it afresh; the tests of one class
 // never run in parallel.
-public class JobTests {
+public class ScriptTests {
 	readonly StringWriter log = new StringWriter();
 	const string hint = "Try the new 'Magnet' power!\nIts free for first time. Go ahead, try it, play!";
 
-	public JobTests() {
+	public ScriptTests() {
 		PlayerPrefs.ints.Clear();
 		Application.quitRequested = false;
 		Screen.SetResolution(800, 480, false);
